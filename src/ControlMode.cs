@@ -1,0 +1,7 @@
+/// <summary>
+/// Values start at 1, so a default of 0 matches neither mode.
+/// </summary>
+public enum ControlMode {
+	simple = 1,
+	touch = 2,
+}
