@@ -143,6 +143,7 @@ public class MenuManager : MonoBehaviour {
 
 
         seskontrol();
+        grafikkontrol();
 
         
         // Price fields are offset by one from the bike keys. moto1fiyat is the price of "motor1",

@@ -16,7 +16,7 @@ public bool setMapDistance = true;
 		    foreach(Transform child in this.transform) {
 				if (child.GetComponent<Terrain>() != null) {
 					terrainNo++;
-					if (setMapDistance) {
+					if (setMapDistance && child.GetComponent<Terrain>().terrainData != null) {
 					// Basemap distance is four times the tile width; a 500-unit tile gets 2000.
 					child.GetComponent<Terrain>().basemapDistance = child.GetComponent<Terrain>().terrainData.size.x * 4;
 					}		

@@ -8,9 +8,11 @@ public class rbkitle : MonoBehaviour {
 	public Transform target,target2,target3,target4,target5,target6,target7,target8,target9,target10;
 	public Transform target11,target12,target13,target14,target15,target16,target17,target18,target19;
 	bool final;
+	Transform[] zincir;
 	// Use this for initialization
 	void Start () {
 		final = false;
+		zincir = new Transform[] {target,target2,target3,target4,target5,target6,target7,target8,target9,target10,target11,target12,target13,target14,target15,target16,target17,target18,target19};
 	}
 	
 	// Update is called once per frame
@@ -20,12 +22,12 @@ public class rbkitle : MonoBehaviour {
 		float distance = Vector3.Distance(this.transform.position, target.position);
 
 
-		// Within 5 units of the current target it faces target2 instead, until the Final trigger
-		// is hit.
+		// Within 5 units of the current target it faces the next target in the chain instead, until
+		// the Final trigger is hit.
 		if (distance < 5 && final == false)
 		{
 			
-			transform.LookAt (target2);
+			transform.LookAt (zincir[Mathf.Min(System.Array.IndexOf(zincir, target) + 1, zincir.Length - 1)]);
 		}
 	}
 
@@ -106,8 +108,8 @@ public class rbkitle : MonoBehaviour {
 		if (col.gameObject.name == "onsekiz") {
 			target=target19;	
 		}
-		// After Final the near-target switch to target2 stops and the object keeps facing its last
-		// target.
+		// After Final the near-target switch to the next target stops and the object keeps facing its
+		// last target.
 		if (col.gameObject.name == "Final") {
 			final=true;	
 		}

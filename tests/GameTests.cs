@@ -297,6 +297,10 @@ public class GameTests {
 	public void CheckpointSteersToTheNextTarget() {
 		var host = Play("playButon", "singleplayermod_Buton", "trigger iki", "wait 0.1");
 		Assert.Equal("target3", Facing(host));
+		var rider = host.Find("rider");
+		rider.transform.position = rider.GetComponent<rbkitle>().target3.position;
+		Run(host, "wait 0.1");
+		Assert.Equal("target4", Facing(host));
 	}
 
 	[Fact]
