@@ -32,7 +32,7 @@ public class NickGenerator : MonoBehaviour {
         int deger = Random.Range(0, names.Count);
         Debug.Log("Secilen " + names[deger]);
 
-        names.Remove("" + names[deger]);
+        names.Remove(names[deger]);
 
     }
 
