@@ -17,7 +17,7 @@ namespace UnityEngine {
 
 		public GameObject(string name) {
 			this.name = name;
-			transform = (Transform)AddComponent(typeof(Transform));
+			transform = AddComponent<Transform>();
 		}
 
 		public void SetActive(bool value) { activeSelf = value; }
