@@ -8,7 +8,7 @@ using Xunit;
 // PlayerPrefs and game time are process-wide: each test starts them fresh through a new Host.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, played through the example's host as a player would, then the rules they rest on.</summary>
+/// <summary>Each part of the game played through the example's host as a player would, then the rules it rests on.</summary>
 public class GameTests {
 	static Host Run(Host host, params string[] commands) {
 		foreach (string command in commands) host.Command(command);
